@@ -164,8 +164,8 @@ public class Menu : MonoBehaviour {
 			adShown =  true;
 			AdunionIns.Instance.InitAdunionInsCs ();
 			AdunionIns.Instance.ShowFullScreenAdCs ("gamestart");
-			AdunionIns.Instance.ShowBannerAdCs (POSITION.TOP);
-			AdunionIns.Instance.ShowBannerAdCs (POSITION.BOTTOM);
+			AdunionIns.Instance.ShowBannerAdCs (AdUnionBannerPos.POS_MID_TOP);
+			AdunionIns.Instance.ShowBannerAdCs (AdUnionBannerPos.POS_MID_BOTTOM);
 		} else if (state != 3 && state != 4) AdunionIns.Instance.ShowFullScreenAdCs ("gamepause");
 	}
 
