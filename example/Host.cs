@@ -92,7 +92,7 @@ public static class Host {
 	/// <summary>The car meets the nearest object with the tag, as the physics engine would tell it.</summary>
 	public static void Hit(string tag) {
 		GameObject car = Application.objects.FirstOrDefault(o => o.GetComponent<Drive>() != null);
-		GameObject other = Application.objects.Where(o => o.CompareTag(tag) && car != null).OrderBy(o => (o.transform.position - car.transform.position).magnitude).FirstOrDefault();
+		GameObject other = car == null ? null : Application.objects.Where(o => o.CompareTag(tag)).OrderBy(o => (o.transform.position - car.transform.position).magnitude).FirstOrDefault();
 		if (other == null) {
 			Console.WriteLine("Nothing tagged " + tag + " to meet");
 			return;

@@ -56,10 +56,15 @@ public abstract class GameTest {
 	protected static void TapResultButton() { Host.Tap(640, 500); }
 	protected static void TapJumpUpgrade() { Host.Tap(250, 330); }
 
-	/// <summary>Main screen, car 2, level screen, then the play area and two frames of driving.</summary>
-	protected static void StartLevel() {
+	/// <summary>Play on the main screen, then car 2.</summary>
+	protected static void ToLevelScreen() {
 		TapPlay();
 		Host.Tap(840, 260);
+	}
+
+	/// <summary>The level screen's play area, then two frames of driving.</summary>
+	protected static void StartLevel() {
+		ToLevelScreen();
 		Host.Tap(1190, 630);
 		Host.Wait(2);
 	}

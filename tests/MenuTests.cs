@@ -42,8 +42,7 @@ public class MenuTests : GameTest {
 	public void LevelScreenShowsCoinsLevelAndCostsAndStartsTheLevel() {
 		Menu.totalCoins = 10;
 		Restart();
-		TapPlay();
-		Host.Tap(440, 260);
+		ToLevelScreen();
 		Host.Wait(1);
 		Assert.Equal(new[] { "Choose level window", "medal", "10", "10", "10", "10", "10", "1" }, GUI.drawn.Take(8).Select(d => d.what));
 		// The three cost labels, in place and white, under the coin total's height.
@@ -58,8 +57,7 @@ public class MenuTests : GameTest {
 	public void UpgradeChargesItsCostAndIsRefusedWithTooFewCoins() {
 		Menu.totalCoins = 58;
 		Restart();
-		TapPlay();
-		Host.Tap(440, 260);
+		ToLevelScreen();
 		TapJumpUpgrade();
 		Assert.Equal(48, Menu.totalCoins);
 		Assert.Equal(2, Menu.jumpLevel);
@@ -68,7 +66,8 @@ public class MenuTests : GameTest {
 		TapJumpUpgrade();
 		Host.Wait(1);
 		Assert.Equal(0, Menu.totalCoins);
-		Assert.True(Drawn("87", Color.red) && Drawn("10", Color.red) && !Drawn("10", Color.white));
+		// Only the costs turn red; the coin total keeps its own colour.
+		Assert.True(Drawn("87", Color.red) && Drawn("10", Color.red) && !Drawn("10", Color.white) && Drawn("0", Color.white));
 		Host.Tap(640, 330);
 		Assert.Equal(0, Menu.totalCoins);
 		Assert.Equal(1, Menu.accLevel);
@@ -116,8 +115,7 @@ public class MenuTests : GameTest {
 	public void ProgressSurvivesARestart() {
 		Menu.totalCoins = 10;
 		Restart();
-		TapPlay();
-		Host.Tap(440, 260);
+		ToLevelScreen();
 		TapJumpUpgrade();
 		Application.Quit();
 		Restart();
