@@ -8,13 +8,13 @@ public static class Host {
 	/// <summary>Registers the prefabs and scenes, loads the menu and runs until it is drawn.</summary>
 	public static void Start() {
 		foreach (string name in "ground sky mountain tree1 tree2 tree3 car1 car2 car3 car4".Split(' ')) {
-			Prefab(name, "Untagged");
+			Prefab(name);
 		}
 		for (int i = 0; i <= 5; i++) {
-			Prefab("ball " + i, "Untagged");
+			Prefab("ball " + i);
 		}
-		Prefab("coinSound", "Untagged").AddComponent<AudioSource>();
-		Prefab("JumpSound", "Untagged").AddComponent<AudioSource>();
+		Prefab("coinSound").AddComponent<AudioSource>();
+		Prefab("JumpSound").AddComponent<AudioSource>();
 		Prefab("finish", "finish").AddComponent<Collider>();
 		GameObject coin = Prefab("coin", "coin");
 		coin.AddComponent<Collider>();
@@ -32,7 +32,7 @@ public static class Host {
 		Wait(2);
 	}
 
-	static GameObject Prefab(string name, string tag) {
+	static GameObject Prefab(string name, string tag = "Untagged") {
 		GameObject prefab = new GameObject(name);
 		prefab.tag = tag;
 		Resources.prefabs[name] = prefab;
