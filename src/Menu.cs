@@ -41,9 +41,11 @@ public class Menu : MonoBehaviour {
 
 	public void OnApplicationPause(bool pauseStatus) {
 		if (analytics == null) return;
-		// Backgrounding ends the analytics session and returning starts a new one.
+		// Backgrounding ends the analytics session and returning starts a new one; the resume sent
+		// as each menu loads finds the session running and starts none.
 		if (pauseStatus) analytics.SessionEnd();
-		else analytics.SessionStart();
+		else if (!sessionStarted) analytics.SessionStart();
+		sessionStarted = !pauseStatus;
 	}
 
 	Texture mainMenu, rateBtn, moreBtn, yesNo, selectCar, selectLevel, backTexture, medal, youLose, youWin, btnTexture;
@@ -370,21 +372,21 @@ public class Menu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each upgrade starts at 1 on a fresh install; these setters do not call PlayerPrefs.Save.
+	/// Each upgrade starts at 1 on a fresh install; like totalCoins, each is saved at once.
 	/// </summary>
 	public static int jumpLevel {
 		get { return PlayerPrefs.GetInt ("jumpLevel", 1); }
-		set { PlayerPrefs.SetInt ("jumpLevel", value); }
+		set { PlayerPrefs.SetInt ("jumpLevel", value); PlayerPrefs.Save(); }
 	}
 
 	public static int accLevel {
 		get { return PlayerPrefs.GetInt ("accLevel", 1); }
-		set { PlayerPrefs.SetInt ("accLevel", value); }
+		set { PlayerPrefs.SetInt ("accLevel", value); PlayerPrefs.Save(); }
 	}
 
 	public static int maxSpeedLevel {
 		get { return PlayerPrefs.GetInt ("maxSpeed", 1); }
-		set { PlayerPrefs.SetInt ("maxSpeed", value); }
+		set { PlayerPrefs.SetInt ("maxSpeed", value); PlayerPrefs.Save(); }
 	}
 
 	void upgradeJump() {

@@ -106,6 +106,10 @@ public class MenuTests : GameTest {
 		Application.Send("OnApplicationPause", true);
 		Application.Send("OnApplicationPause", false);
 		Assert.EndsWith(id + ": session end\nAnalytics " + id + ": session start\n", printed);
+		Application.LoadLevel("Menu");
+		Host.Wait(1);
+		Application.Send("OnApplicationPause", false);
+		Assert.EndsWith(": session start\nLoad scene Menu\n", printed);
 		Application.Quit();
 		Restart();
 		Assert.Equal(2, printed.Split('\n').Count(l => l == "Analytics " + id + ": client for UA-XXXXXXXX-X, Safari Kid Racing quatanex"));
@@ -117,6 +121,8 @@ public class MenuTests : GameTest {
 		Restart();
 		ToLevelScreen();
 		TapJumpUpgrade();
+		Restart();
+		Assert.Equal(2, Menu.jumpLevel);
 		Application.Quit();
 		Restart();
 		Assert.Equal(0, Menu.totalCoins);
