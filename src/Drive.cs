@@ -80,7 +80,7 @@ public class Drive : MonoBehaviour {
 		if(other.CompareTag("finish")){
 			// Menu reads state to pick its screen: 2 after back or Escape, 3 after a loss, 4 after
 			// a win.
-			Menu.state=4;
+			Menu.state=Menu.STATE_WIN;
 			if(Menu.analytics != null){
 				Menu.analytics.Event("Level","Won", "Level nr. "+Menu.level, Menu.level);
 			}
@@ -113,7 +113,7 @@ public class Drive : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		useGUILayout = false;
 		if(GUI.Button(new Rect(Screen.width*0.05f, Screen.height*0.05f, Screen.height*0.15f, Screen.height*0.15f), backTexture, GUIStyle.none)){
-			Menu.state = 2;
+			Menu.state = Menu.STATE_LEVEL;
 			Application.LoadLevel("Menu");
 		}
 		GUI.Button(new Rect(Screen.width*0.05f, Screen.height*0.8f, Screen.height*0.15f, Screen.height*0.15f), jumpTexture, GUIStyle.none);
@@ -253,7 +253,7 @@ public class Drive : MonoBehaviour {
 			nextT+=tgap;
 		}
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			Menu.state = 2;
+			Menu.state = Menu.STATE_LEVEL;
 			Application.LoadLevel("Menu");
 		}
 		// The car skin is added only after CombineChildren reports done, and the collider then
@@ -306,7 +306,7 @@ public class Drive : MonoBehaviour {
 		//if the car is bottomup, and
 		if((transform.localEulerAngles.z>=90)&&(transform.localEulerAngles.z<=270)&&(Mathf.Abs(speed)<1)){
 			//game over
-			Menu.state = 3;
+			Menu.state = Menu.STATE_LOSE;
 			if(Menu.analytics != null){
 				Menu.analytics.Event("Level","Lost", "Level nr. "+Menu.level, Menu.level);
 			}
@@ -319,7 +319,7 @@ public class Drive : MonoBehaviour {
 		audio.pitch = 1f+speed/15f;
 		levelTime+=Time.deltaTime;
 		if(transform.position.y<-12){
-			Menu.state = 3;
+			Menu.state = Menu.STATE_LOSE;
 			if(Menu.analytics != null){
 				Menu.analytics.Event("Level","Lost", "Level nr. "+Menu.level, Menu.level);
 			}

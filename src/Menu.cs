@@ -55,7 +55,7 @@ public class Menu : MonoBehaviour {
 	/// Static so the screen chosen before a scene load survives it; values 3 and 4 bring the menu
 	/// up on the lose or win screen.
 	/// </summary>
-	public static int state = 0;
+	public static int state = STATE_MAIN;
 
 	bool shown;
 
@@ -157,7 +157,7 @@ public class Menu : MonoBehaviour {
 			levelsUnlocked[i] = (PlayerPrefs.GetInt("level" + i.ToString(), 0) == 1);
 		}
 
-		if (state == 4) AdunionIns.Instance.ShowFullScreenAdCs ("gamegift");
+		if (state == STATE_WIN) AdunionIns.Instance.ShowFullScreenAdCs ("gamegift");
 		
 		// The first menu load in the process initialises ads and shows the start interstitial plus
 		// top and bottom banners; later loads show a pause interstitial except on the result
@@ -168,7 +168,7 @@ public class Menu : MonoBehaviour {
 			AdunionIns.Instance.ShowFullScreenAdCs ("gamestart");
 			AdunionIns.Instance.ShowBannerAdCs (AdUnionBannerPos.POS_MID_TOP);
 			AdunionIns.Instance.ShowBannerAdCs (AdUnionBannerPos.POS_MID_BOTTOM);
-		} else if (state != 3 && state != 4) AdunionIns.Instance.ShowFullScreenAdCs ("gamepause");
+		} else if (state != STATE_LOSE && state != STATE_WIN) AdunionIns.Instance.ShowFullScreenAdCs ("gamepause");
 	}
 
 	void refreshJumpUpgradeState() {
@@ -211,7 +211,7 @@ public class Menu : MonoBehaviour {
 		Drive.car = carNr;
 		// analytics is created in Start, so this relies on Start having run first.
 		analytics.Event(category:"Action", action:"Picked car", label:"Car nr. " + carNr, value: carNr);
-		state = 2;
+		state = STATE_LEVEL;
 	}
 
 	/// <summary>
@@ -222,7 +222,7 @@ public class Menu : MonoBehaviour {
 	void OnGUI() {
 
 		switch (state) {
-		case 0:
+		case STATE_MAIN:
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), mainMenu);
 			
 			float btnSize = Screen.height * 0.18f;
@@ -240,25 +240,25 @@ public class Menu : MonoBehaviour {
 			}
                      
 			if (GUI.Button(new Rect(Screen.width/2 - Screen.width*0.20f, Screen.height*0.3f, Screen.width*0.40f, Screen.height*0.2f), "", GUIStyle.none)) {
-				state = 1;
+				state = STATE_CAR;
 			}
 			if (GUI.Button(new Rect(Screen.width/2 - Screen.width*0.20f, Screen.height*0.5f, Screen.width*0.40f, Screen.height*0.2f), "", GUIStyle.none)) {
-				state = 5;
+				state = STATE_QUIT;
                 		AdunionIns.Instance.ShowFullScreenAdCs ("gameexit");
 			}
 			break;
-		case 5:
+		case STATE_QUIT:
 		// Quit prompt: the left area returns to the main screen and the right area quits.
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), yesNo);
 		
 		if (GUI.Button(new Rect(Screen.width/2 - Screen.width*0.35f, Screen.height*0.65f, Screen.width*0.30f, Screen.height*0.2f), "", GUIStyle.none)) {
-				state = 0;
+				state = STATE_MAIN;
 		}
 		if (GUI.Button(new Rect(Screen.width/2 + Screen.width*0.05f, Screen.height*0.65f, Screen.width*0.30f, Screen.height*0.2f), "", GUIStyle.none)) {
 				Application.Quit();
 		}
 		break;
-		case 1:
+		case STATE_CAR:
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), selectCar);
 			if (GUI.Button(new Rect(Screen.width/2 - Screen.width*0.28f, Screen.height*0.255f, Screen.width*0.25f, Screen.height*0.23f), "", GUIStyle.none)) {
 				doSelectCar(1);
@@ -273,10 +273,10 @@ public class Menu : MonoBehaviour {
 				doSelectCar(4);
 			}
 			if (GUI.Button(new Rect(Screen.width*0.05f, Screen.height*0.05f, Screen.height*0.15f, Screen.height*0.15f), backTexture, GUIStyle.none)) {
-				state = 0;
+				state = STATE_MAIN;
 			}
 			break;
-		case 2:
+		case STATE_LEVEL:
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), selectLevel);
 			GUI.DrawTexture(new Rect(Screen.width*0.95f - Screen.height*0.15f - Screen.height*0.22f, Screen.height*0.05f, Screen.height*0.15f, Screen.height*0.15f), medal);
 			OGUI.DrawOutline(new Rect(Screen.width*0.95f - Screen.height*0.2f, Screen.height*0.07f, Screen.height*0.2f, Screen.height*0.15f), totalCoins.ToString(), coinsStyle, new Color(153f/256f, 70f/256f, 15f/256f));
@@ -324,35 +324,35 @@ public class Menu : MonoBehaviour {
 				Application.LoadLevel("Level");
 			}
 			if (GUI.Button(new Rect(Screen.width*0.05f, Screen.height*0.05f, Screen.height*0.15f, Screen.height*0.15f), backTexture, GUIStyle.none)) {
-				state = 1;
+				state = STATE_CAR;
 			}
 			break;
-		case 3:
+		case STATE_LOSE:
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), youLose);
 			if (GUI.Button(new Rect(Screen.width/2 - Screen.width*0.25f, Screen.height*0.6f, Screen.width*0.5f, Screen.height*0.2f), "", GUIStyle.none)) {
 				Application.LoadLevel("Level");
 			}
 			if (GUI.Button(new Rect(Screen.width*0.05f, Screen.height*0.05f, Screen.height*0.15f, Screen.height*0.15f), backTexture, GUIStyle.none)) {
-				state = 2;
+				state = STATE_LEVEL;
 			}
 			results();
 			break;
-		case 4:
+		case STATE_WIN:
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), youWin);
 			results();
 			
              	if (GUI.Button(new Rect(Screen.width*0.3f, Screen.height*0.6f, Screen.width*0.4f, Screen.height*0.2f), "", GUIStyle.none)) {
-				state = 2;
+				state = STATE_LEVEL;
 			}
 			if (GUI.Button(new Rect(Screen.width*0.05f, Screen.height*0.05f, Screen.height*0.15f, Screen.height*0.15f), backTexture, GUIStyle.none)) {
-				state = 2;
+				state = STATE_LEVEL;
 			}
 			break;
 		}
 	}
 
 	/// <summary>
-	/// These values match the numeric cases in OnGUI and the state field.
+	/// The screens, as the state field holds them and OnGUI draws them.
 	/// </summary>
 	public const int STATE_MAIN = 0;
 	public const int STATE_CAR = 1;
