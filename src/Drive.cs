@@ -99,10 +99,9 @@ public class Drive : MonoBehaviour {
 				endPoint = new Vector2((float)temp[i,1],(float)temp[i,2]);
 				//calculate how to move to new place!
 				float tempLength = 50f*(float)temp[i,0];
-				// 0.017453292 converts degrees to radians; a platform is 50 units long per unit of
-				// scale.
-				float xV = tempLength*Mathf.Cos(0.017453292f*Mathf.Abs((float)temp[i,3]))/2f;
-				float yV = tempLength*Mathf.Sin(0.017453292f*(float)temp[i,3]);
+				// A platform is 50 units long per unit of scale.
+				float xV = tempLength*Mathf.Cos(Mathf.Deg2Rad*Mathf.Abs((float)temp[i,3]))/2f;
+				float yV = tempLength*Mathf.Sin(Mathf.Deg2Rad*(float)temp[i,3]);
 				endPoint += new Vector2(xV,yV);
 			}
 		}
@@ -162,7 +161,7 @@ public class Drive : MonoBehaviour {
 		float rScale = 1f;
 		
 		// Rerolls angle and length until the platform end lands between 0 and 17 in height.
-		while(tempLift<0||tempLift>17f){
+		while(tempLift<0||tempLift>maxTop){
 			// Length and slope range widen with level, e.g. level 10 gives scale 0.9 to 1.1 and
 			// angles up to plus or minus 30 degrees.
 			rScale = Random.Range(1f-Menu.level*0.01f,1f+Menu.level*0.01f);
@@ -174,8 +173,8 @@ public class Drive : MonoBehaviour {
 				tempLength = 50f*rScale;
 			}
 			// Negative lift tilts downward, giving a positive yOffset and a lower end point.
-			yOffset = -tempLength*Mathf.Sin(0.017453292f*lift);
-			tempLength *= Mathf.Cos(Mathf.Abs(0.017453292f*lift));
+			yOffset = -tempLength*Mathf.Sin(Mathf.Deg2Rad*lift);
+			tempLength *= Mathf.Cos(Mathf.Abs(Mathf.Deg2Rad*lift));
 			tempLift = startPoint.y-yOffset;
 		}
 		// Centre sits half a length right and half the rise up; the 6 below the end height matches
@@ -203,7 +202,7 @@ public class Drive : MonoBehaviour {
 		height=endPoint.y-startPoint.y;
 		// One slot every 10 units; each slot may hold a coin, else possibly a ball, plus an
 		// independent tree.
-		for(xPosition = startPoint.x; xPosition <endPoint.x; xPosition+=10){
+		for(xPosition = startPoint.x; xPosition <endPoint.x; xPosition+=gap){
 			if(Random.value<chance){
 				float progress = (xPosition-startPoint.x)/(length);
 				float yPos = progress*(height)+startPoint.y-7f+Random.value*3f;
