@@ -50,7 +50,7 @@ public class Drive : MonoBehaviour {
 		if(Menu.analytics != null){
 			Menu.analytics.Event("Level","Played", "Level nr. "+Menu.level, Menu.level);
 		}
-		GameObject lev = (GameObject)Instantiate(Resources.Load("ground"));
+		Instantiate(Resources.Load("ground"));
 			sky = (GameObject)Instantiate(Resources.Load("sky"));
 			mountains = (GameObject)Instantiate(Resources.Load("mountain"));
 	}
@@ -65,8 +65,8 @@ public class Drive : MonoBehaviour {
 	void loadTrees(){
 		double[,] trees = Levels.TEMP_TREES;
 		for(int i = 0; i<trees.GetLength(0); i++){
-			GameObject platform = (GameObject)Instantiate(Resources.Load("tree"+Random.Range(1,4)), new Vector3((float)trees[i,0], (float)trees[i,1]-0.5f,14f), Quaternion.identity);
-			platform.transform.localScale = Vector3.one*(Random.value*2f+1f);
+			GameObject tree = (GameObject)Instantiate(Resources.Load("tree"+Random.Range(1,4)), new Vector3((float)trees[i,0], (float)trees[i,1]-0.5f,14f), Quaternion.identity);
+			tree.transform.localScale = Vector3.one*(Random.value*2f+1f);
 		}
 	}
 	void OnTriggerEnter(Collider other){
@@ -135,7 +135,7 @@ public class Drive : MonoBehaviour {
 			}
 			return false;
 		}}
-	bool goBackward{get{
+	bool jump{get{
 			foreach(Touch touch in Input.touches){
 				// Uses <= so a touch on the exact middle counts as jump, never as both.
 				if(touch.position.x<=Screen.width/2){
@@ -195,7 +195,6 @@ public class Drive : MonoBehaviour {
 	}
 	void placeCoin(Vector2 startPoint, Vector2 endPoint){
 		float xPosition;
-		float yPosition;
 		float length;
 		length=endPoint.x-startPoint.x;
 		float height;
@@ -210,7 +209,7 @@ public class Drive : MonoBehaviour {
 			}else if(Random.value < 0.05f+Menu.level/500f){
 				float progress = (xPosition-startPoint.x)/(length);
 				float yPos = progress*(height)+startPoint.y-7f+Random.value*3f;
-				GameObject ball = (GameObject)Instantiate(Resources.Load("ball "+(int)Mathf.RoundToInt(Random.value*5f)), new Vector3(xPosition, yPos, transform.position.z), Quaternion.identity);
+				GameObject ball = (GameObject)Instantiate(Resources.Load("ball "+Mathf.RoundToInt(Random.value*5f)), new Vector3(xPosition, yPos, transform.position.z), Quaternion.identity);
 				if(Random.value>0.5f){
 					ball.transform.localScale = new Vector3(ball.transform.localScale.x*-1f,ball.transform.localScale.y, 1f);
 				}
@@ -219,8 +218,8 @@ public class Drive : MonoBehaviour {
 			if(xPosition > startPoint.x+2 && xPosition < endPoint.x-2&&Random.value<0.5f){
 				float progress = (xPosition-startPoint.x)/(length);
 				float yPos = progress*(height)+startPoint.y-9f;
-				GameObject platform = (GameObject)Instantiate(Resources.Load("tree"+(Mathf.RoundToInt(Random.value*2f)+1)), new Vector3(xPosition, yPos, transform.position.z), Quaternion.identity);
-				platform.transform.localScale*=Random.value*3f+1f;
+				GameObject tree = (GameObject)Instantiate(Resources.Load("tree"+(Mathf.RoundToInt(Random.value*2f)+1)), new Vector3(xPosition, yPos, transform.position.z), Quaternion.identity);
+				tree.transform.localScale*=Random.value*3f+1f;
 			}
 		}
 	}
@@ -239,9 +238,9 @@ public class Drive : MonoBehaviour {
 		// Spawns the next platform when the car gets within 35 units of the current end.
 		if(transform.position.x>(endPoint.x-35)){
 			if(!recorded){
-				float yPos=(lift>0)?Random.Range(0f,lift*(1f+Menu.level*0.05f)):0;
-				float yDiff=(lift>0)?Random.Range(-yPos,endPoint.y):0;
-				Vector2 startPoint = new Vector2(endPoint.x+yPos,Random.Range(0f,endPoint.y-0.2f));
+				float xGap=(lift>0)?Random.Range(0f,lift*(1f+Menu.level*0.05f)):0;
+				float yDiff=(lift>0)?Random.Range(-xGap,endPoint.y):0;
+				Vector2 startPoint = new Vector2(endPoint.x+xGap,Random.Range(0f,endPoint.y-0.2f));
 				generateNextPlatform(startPoint);
 			}
 		}
@@ -281,16 +280,16 @@ public class Drive : MonoBehaviour {
 			}
 			}
 		}
-		if(goBackward){
+		if(jump){
 			// Jumps are limited to one per 1.5 seconds while held.
-			if(backCooldown<=0){
+			if(jumpCooldown<=0){
 				rigidbody.AddForce(new Vector3(0,300*(1f+Menu.jumpLevel/10f),0));
-				backCooldown = 1.5f;
+				jumpCooldown = 1.5f;
 				Instantiate(Resources.Load("JumpSound"), transform.position, Quaternion.identity);
 			}
 		}
-		if(backCooldown>0){
-			backCooldown-=Time.deltaTime;
+		if(jumpCooldown>0){
+			jumpCooldown-=Time.deltaTime;
 		}
 		// Locks the car to its start depth and X/Y rotation so physics stays two-dimensional.
 		transform.position = new Vector3(transform.position.x,transform.position.y,zPos);
@@ -324,13 +323,13 @@ public class Drive : MonoBehaviour {
 			}
 			Application.LoadLevel("Menu");
 		}
-		float accel = Mathf.Abs(oldMagnitutde-rigidbody.velocity.magnitude);
+		float accel = Mathf.Abs(oldMagnitude-rigidbody.velocity.magnitude);
 		// A speed change over 8 in one frame counts as an impact and shakes the camera for 0.5
 		// seconds.
 		if(accel>8){
 			shakeScreen();
 		}
-		oldMagnitutde = rigidbody.velocity.magnitude;
+		oldMagnitude = rigidbody.velocity.magnitude;
 		if(shakeCooldown>0){
 			shakeCooldown-=Time.deltaTime;
 			Camera.main.transform.position = new Vector3(Camera.main.transform.position.x+(Random.value-0.5f)*0.3f,originY+(Random.value-0.5f)*0.3f, Camera.main.transform.position.z);
@@ -339,11 +338,11 @@ public class Drive : MonoBehaviour {
 	private void shakeScreen(){
 		shakeCooldown = 0.5f;
 	}
-	float oldMagnitutde=0;
+	float oldMagnitude=0;
 	public static bool childrenMergeDone;
 	Texture medal;
 	GUIStyle coinsStyle;
-	float backCooldown;
+	float jumpCooldown;
 	float shakeCooldown;
 	bool recorded;
 }
