@@ -23,7 +23,7 @@ public class AdUnionBannerPos
 /// </summary>
 public class AdunionIns
 {	
-	private static AdunionIns mInstrance;
+	private static AdunionIns mInstance;
 
 	private AndroidJavaClass mAdUnionCls;
 
@@ -31,11 +31,11 @@ public class AdunionIns
 	{
 		get 
 		{
-			if (mInstrance == null)
+			if (mInstance == null)
 			{
-				mInstrance = new AdunionIns ();
+				mInstance = new AdunionIns ();
 			}
-			return mInstrance;
+			return mInstance;
 		}
 	}
 
