@@ -226,16 +226,16 @@ public class Menu : MonoBehaviour {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), mainMenu);
 			
 			float btnSize = Screen.height * 0.18f;
-			Rect rect1 = new Rect(Screen.width - btnSize * 1.2f, btnSize * 0.2f, btnSize, btnSize);
-			Rect rect2 = new Rect(Screen.width - btnSize * 1.2f, btnSize * 1.4f, btnSize, btnSize);
+			Rect rateRect = new Rect(Screen.width - btnSize * 1.2f, btnSize * 0.2f, btnSize, btnSize);
+			Rect moreRect = new Rect(Screen.width - btnSize * 1.2f, btnSize * 1.4f, btnSize, btnSize);
 			
-			GUI.DrawTexture(rect1, rateBtn);
-			GUI.DrawTexture(rect2, moreBtn);
+			GUI.DrawTexture(rateRect, rateBtn);
+			GUI.DrawTexture(moreRect, moreBtn);
 
-			if (GUI.Button(rect1, "", GUIStyle.none)){
+			if (GUI.Button(rateRect, "", GUIStyle.none)){
 				Application.OpenURL("http://play.google.com/store/apps/details?id=com.example.safariracing");
 			}
-			if (GUI.Button(rect2, "", GUIStyle.none)){
+			if (GUI.Button(moreRect, "", GUIStyle.none)){
 				Application.OpenURL("http://moregames.example/android?language=en&tag=promo");
 			}
                      
@@ -291,29 +291,29 @@ public class Menu : MonoBehaviour {
 				Rect btnRect = new Rect(Screen.width*0.05f, Screen.height*0.28f, btnsWidth, btnsHeight);
 				// The coin icon is a square a quarter of the button's height, placed under the
 				// button, with the cost label two icons wide to its right.
-				float btns = btnRect.height*0.25f;
+				float iconSize = btnRect.height*0.25f;
 				OGUI.DrawOutline(btnRect, "" + jumpLevel.ToString(), compLvlStyle, btnsColor);
-				Rect stuffRect = new Rect(btnRect.x + btnRect.width/2 - btns*2.1f, btnRect.y + btnRect.height, btns, btns);
-				OGUI.DrawOutline(new Rect(stuffRect.x + stuffRect.width*1.1f, stuffRect.y, stuffRect.width*2, stuffRect.height), getUpgradeCost(jumpLevel).ToString(), jumpCostStyle, btnsColor);
-				GUI.DrawTexture(stuffRect, medal);
+				Rect iconRect = new Rect(btnRect.x + btnRect.width/2 - iconSize*2.1f, btnRect.y + btnRect.height, iconSize, iconSize);
+				OGUI.DrawOutline(new Rect(iconRect.x + iconRect.width*1.1f, iconRect.y, iconRect.width*2, iconRect.height), getUpgradeCost(jumpLevel).ToString(), jumpCostStyle, btnsColor);
+				GUI.DrawTexture(iconRect, medal);
 				if (GUI.Button(btnRect, "", GUIStyle.none)) {
 					upgradeJump();
 				}
 
 				btnRect = new Rect(Screen.width*0.065f + btnsWidth, Screen.height*0.28f, btnsWidth, btnsHeight);
 				OGUI.DrawOutline(btnRect, "" + accLevel.ToString(), compLvlStyle, btnsColor);
-				stuffRect = new Rect(btnRect.x + btnRect.width/2 - btns*2.1f, btnRect.y + btnRect.height, btns, btns);
-				OGUI.DrawOutline(new Rect(stuffRect.x + stuffRect.width*1.1f, stuffRect.y, stuffRect.width*2, stuffRect.height), getUpgradeCost(accLevel).ToString(), accCostStyle, btnsColor);
-				GUI.DrawTexture(stuffRect, medal);
+				iconRect = new Rect(btnRect.x + btnRect.width/2 - iconSize*2.1f, btnRect.y + btnRect.height, iconSize, iconSize);
+				OGUI.DrawOutline(new Rect(iconRect.x + iconRect.width*1.1f, iconRect.y, iconRect.width*2, iconRect.height), getUpgradeCost(accLevel).ToString(), accCostStyle, btnsColor);
+				GUI.DrawTexture(iconRect, medal);
 				if (GUI.Button(btnRect, "", GUIStyle.none)) {
-					upgradeAccelerometer();
+					upgradeAcceleration();
 				}
 
 				btnRect = new Rect(Screen.width*0.08f + btnsWidth*2, Screen.height*0.28f, btnsWidth, btnsHeight);
 				OGUI.DrawOutline(btnRect, "" + maxSpeedLevel.ToString(), compLvlStyle, btnsColor);
-				stuffRect = new Rect(btnRect.x + btnRect.width/2 - btns*2.1f, btnRect.y + btnRect.height, btns, btns);
-				OGUI.DrawOutline(new Rect(stuffRect.x + stuffRect.width*1.1f, stuffRect.y, stuffRect.width*2, stuffRect.height), getUpgradeCost(maxSpeedLevel).ToString(), maxSpeedCostStyle, btnsColor);
-				GUI.DrawTexture(stuffRect, medal);
+				iconRect = new Rect(btnRect.x + btnRect.width/2 - iconSize*2.1f, btnRect.y + btnRect.height, iconSize, iconSize);
+				OGUI.DrawOutline(new Rect(iconRect.x + iconRect.width*1.1f, iconRect.y, iconRect.width*2, iconRect.height), getUpgradeCost(maxSpeedLevel).ToString(), maxSpeedCostStyle, btnsColor);
+				GUI.DrawTexture(iconRect, medal);
 				if (GUI.Button(btnRect, "", GUIStyle.none)) {
 					upgradeMaxSpeed();
 				}
@@ -401,7 +401,7 @@ public class Menu : MonoBehaviour {
 		}
 	}
 
-	void upgradeAccelerometer() {
+	void upgradeAcceleration() {
 		if (totalCoins >= getUpgradeCost(accLevel)) {
 			totalCoins -= getUpgradeCost(accLevel);
 			accLevel++;
@@ -450,8 +450,6 @@ public class Menu : MonoBehaviour {
 
 public class OGUI {
 	public static void DrawOutline (Rect position, string text, GUIStyle style, Color outColor) {
-		GUIStyle tempStyle = style;
-
 		// The caller's normal text colour is kept so the style can be restored after the outline
 		// passes.
 		Color color = style.normal.textColor;
@@ -473,13 +471,9 @@ public class OGUI {
 
 		style.normal.textColor = color;
 		GUI.Label(position, text, style);
-
-		style = tempStyle;
 	}
 
 	public static void DrawOutline (Rect position, string text, GUIStyle style, Color outColor, Color inColor) {
-		GUIStyle tempStyle = style;
-
 		style.normal.textColor = outColor;
 		position.x -= 2;
 		GUI.Label(position, text, style);
@@ -495,7 +489,5 @@ public class OGUI {
 		// Unlike the other overload, this leaves inColor set as the style's normal text colour.
 		style.normal.textColor = inColor;
 		GUI.Label(position, text, style);
-
-		style = tempStyle;
 	}
 }
